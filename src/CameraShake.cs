@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public partial class CameraShake : MonoBehaviour {
+
+	public Transform camTransform;
+	public float shakeDuration;
+	public float shakeAmount = 0.7f;
+	public float decreaseFactor = 1.0f;
+
+
+	void Awake() {
+		if (camTransform == null) {
+			camTransform = GetComponent (typeof(Transform)) as Transform;
+		}
+	}
+
+	void OnEnable() {
+		// Captured on every enable; once shakeDuration runs out, each frame snaps the camera back
+		// to this position.
+		originalPos = camTransform.localPosition;
+	}
+
+
+	void Update() {
+		if (shakeDuration > 0) {
+			camTransform.localPosition = originalPos + Random.insideUnitSphere * shakeAmount;
+			shakeDuration -= Time.deltaTime * decreaseFactor;
+		} else {
+			shakeDuration = 0f;
+			camTransform.localPosition = originalPos;
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public partial class orbit : MonoBehaviour
+{
+	public Transform target;
+	public float speedMod;
+	// Use this for initialization
+	void Start ()
+	{
+		point = target.transform.position;
+		transform.LookAt(point);
+	}
+	
+    // Update is called once per frame
+    void Update ()
+	{
+		// Circles the point captured in Start about world up, at 20 × speedMod degrees per second.
+		transform.RotateAround(point, new Vector3(0.0f, 1, 0.0f ), 20 * Time.deltaTime * speedMod);
+	}
+}
