@@ -16,7 +16,7 @@ public class AdsConfig : MonoBehaviour
         networks.Add(NetworkType.UnityAd);
         networks.Add(NetworkType.Ironsorce);
         networks.Add(NetworkType.ChartBoost);
-        networks.Add(NetworkType.StartaApp);
+        networks.Add(NetworkType.StartApp);
         networks.Add(NetworkType.Orgy);
 
         return networks;

@@ -6,6 +6,7 @@ public partial class CameraShake : MonoBehaviour {
 	public float shakeDuration;
 	public float shakeAmount = 0.7f;
 	public float decreaseFactor = 1.0f;
+	Vector3 originalPos;
 
 
 	void Awake() {

@@ -6,6 +6,7 @@ public partial class orbit : MonoBehaviour
 {
 	public Transform target;
 	public float speedMod;
+	Vector3 point;
 	// Use this for initialization
 	void Start ()
 	{
