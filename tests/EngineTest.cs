@@ -6,7 +6,8 @@ using Xunit;
 // The engine's state is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts with no objects and no saved preferences, kept in a file of the tests' own.
+// Each test starts with no objects and no saved preferences, kept in a file of the tests' own, and no web request
+// leaves this machine.
 public abstract class EngineTest
 {
 	static EngineTest()
@@ -18,6 +19,7 @@ public abstract class EngineTest
 	{
 		Host.Reset();
 		PlayerPrefs.DeleteAll();
+		Environment.SetEnvironmentVariable("WWW_BASE_URL", "http://127.0.0.1:9");
 	}
 
 	protected static string Output(Action action)
@@ -34,11 +36,5 @@ public abstract class EngineTest
 			Console.SetOut(console);
 		}
 		return output.ToString().Replace(Environment.NewLine, "|");
-	}
-
-	protected static void Wait(float seconds)
-	{
-		for (int frame = 0; frame < seconds * 30; frame++)
-			Host.Step(1 / 30f);
 	}
 }

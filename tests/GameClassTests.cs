@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -23,10 +22,8 @@ public class SoundTests : EngineTest
 
 	public SoundTests()
 	{
-		sound = new GameObject("Sound").AddComponent<SoundController>();
-		foreach (FieldInfo field in typeof(SoundController).GetFields())
-			if (field.FieldType == typeof(AudioSource))
-				field.SetValue(sound, new GameObject(field.Name).AddComponent<AudioSource>());
+		Program.Load("Splash");
+		sound = Object.FindObjectOfType<SoundController>();
 	}
 
 	[Fact]
@@ -108,7 +105,7 @@ public class CameraTests : EngineTest
 		shake.shakeDuration = 0.5f;
 		Host.Step(1 / 30f);
 		Assert.NotEqual(new Vector3(1, 2, 3), camera.transform.localPosition);
-		Wait(0.6f);
+		Program.Run("wait 0.6");
 		Assert.Equal(new Vector3(1, 2, 3), camera.transform.localPosition);
 	}
 
@@ -122,7 +119,7 @@ public class CameraTests : EngineTest
 		orbit orbit = camera.AddComponent<orbit>();
 		orbit.target = target.transform;
 		orbit.speedMod = 1.5f;
-		Wait(3);
+		Program.Run("wait 3");
 		Assert.True((camera.transform.position - new Vector3(-8, 5, 1)).magnitude < 0.001f);
 	}
 }

@@ -14,7 +14,7 @@ namespace UnityEngine
 		internal static List<(MonoBehaviour owner, IEnumerator routine)> coroutines = new List<(MonoBehaviour, IEnumerator)>();
 		internal static List<string> scenes = new List<string>();
 		internal static string activeScene, pendingScene;
-		internal static float time;
+		internal static double time;
 		static Action<string> build;
 		static bool loading;
 
@@ -124,7 +124,7 @@ namespace UnityEngine
 
 	public class WaitForSeconds
 	{
-		internal float until;
+		internal double until;
 
 		// Scaled time, as Time.deltaTime is.
 		public WaitForSeconds(float seconds)
