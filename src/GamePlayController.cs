@@ -73,10 +73,9 @@ public class GamePlayController : MonoBehaviour {
 		if (timer == true)
         {
             timerVar -= Time.deltaTime;
-            // Example: 125.4 s left shows 02 and 05. The seconds format rounds rather than
-            // truncates.
+            // Example: 125.4 s left shows 02 and 05, and 119.6 s shows 01 and 59: whole seconds.
             string minutes = Mathf.Floor(timerVar / 60f).ToString("00"); 
-            string seconds = (timerVar % 60).ToString("00");
+            string seconds = Mathf.Floor(timerVar % 60).ToString("00");
 
             minutesText.text = minutes;
             secondsText.text = seconds; 
@@ -158,21 +157,21 @@ public class GamePlayController : MonoBehaviour {
         selectedLevel = selectedLevel + 1;
         PlayerPrefs.SetInt("SelectedLevel",selectedLevel);
 
-        // Indexed after the increment, so beating level 2 pays levelCompleteReward[3]; the array
-        // needs one entry past the last level.
-        totalRewardCash = totalRewardCash + levelCompleteReward[selectedLevel];
+        // The beaten level's reward: selectedLevel was advanced above.
+        totalRewardCash = totalRewardCash + levelCompleteReward[selectedLevel - 1];
         PlayerPrefs.SetInt("TotalCash", totalRewardCash);
 
         Debug.Log("total reward on complete = " + totalRewardCash);
 
         // The panel shows this level's reward, while Start showed the running total.
-        rewardText.text = levelCompleteReward[selectedLevel].ToString("0");
+        rewardText.text = levelCompleteReward[selectedLevel - 1].ToString("0");
 
         Debug.Log("unlock levels " + levelsCounter);
     }
 
     public void levelFailed()
     {
+        timer = false;
         Monotization.ShowAds(true);
         levelFailedPanel.SetActive(true);
         if (soundController != null)

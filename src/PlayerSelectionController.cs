@@ -34,10 +34,15 @@ public class PlayerSelectionController : MonoBehaviour
         soundController = FindObjectOfType<SoundController>();
 
         // The stored choice is replaced by 0: browsing always starts at the first model, and
-        // PlayerPrefs keeps the old choice until Next or Previous is pressed.
+        // PlayerPrefs is set to match the model shown.
         selectedPlayer = PlayerPrefs.GetInt("SelectedPlayer");
         preButton.interactable = false;
         selectedPlayer = 0;
+        PlayerPrefs.SetInt("SelectedPlayer", selectedPlayer);
+
+        // Players bought on an earlier visit stay unlocked.
+        lockButtons[0].SetActive(PlayerPrefs.GetInt("Player1") == 0);
+        lockButtons[1].SetActive(PlayerPrefs.GetInt("Player2") == 0);
 
         totalCash = PlayerPrefs.GetInt("TotalCash");
         totalCashText.text = totalCash.ToString("0");

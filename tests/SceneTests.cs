@@ -66,10 +66,12 @@ public class SceneTests : EngineTest
 	}
 
 	[Fact]
-	public void NextAndPreviousKeepOneModelShownAndStopAtTheEnds()
+	public void NextAndPreviousKeepOneModelShownStopAtTheEndsAndStoreTheModelShown()
 	{
+		PlayerPrefs.SetInt("SelectedPlayer", 2);
 		Program.Load("Player_Selection");
 		PlayerSelectionController players = Object.FindObjectOfType<PlayerSelectionController>();
+		Assert.Equal(0, PlayerPrefs.GetInt("SelectedPlayer"));
 		Program.Run("PlayerSelectionController.playerSelection 2");
 		Program.Run("PlayerSelectionController.playerSelection 2");
 		Assert.Equal(new[] { false, false, true }, players.playersList.Select(p => p.activeSelf));
@@ -98,6 +100,10 @@ public class SceneTests : EngineTest
 		Assert.True(players.lockButtons[1].activeSelf);
 		Assert.Equal(7000, PlayerPrefs.GetInt("TotalCash"));
 		Assert.False(PlayerPrefs.HasKey("Player2"));
+		Program.Load("Player_Selection");
+		players = Object.FindObjectOfType<PlayerSelectionController>();
+		Assert.False(players.lockButtons[0].activeSelf);
+		Assert.True(players.lockButtons[1].activeSelf);
 	}
 
 	// The game play scene after the splash, so that the sound controller is there.
@@ -122,8 +128,8 @@ public class SceneTests : EngineTest
 		Program.Run("wait 1");
 		Assert.Equal("", game.minutesText.text);
 		Program.Run("GamePlayController.gameController 1");
-		Program.Run("wait 0.5");
-		Assert.Equal("01", game.minutesText.text);
+		Program.Run("wait 0.4");
+		Assert.Equal("01:59", game.minutesText.text + ":" + game.secondsText.text);
 	}
 
 	[Fact]
@@ -147,20 +153,25 @@ public class SceneTests : EngineTest
 		Assert.True(GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>().isKinematic);
 		Assert.Equal(3, PlayerPrefs.GetInt("unlockLevels"));
 		Assert.Equal(3, PlayerPrefs.GetInt("SelectedLevel"));
-		Assert.NotEqual(100, PlayerPrefs.GetInt("TotalCash"));
+		Assert.Equal(100 + game.levelCompleteReward[2], PlayerPrefs.GetInt("TotalCash"));
+		Assert.Equal(game.levelCompleteReward[2].ToString(), game.rewardText.text);
 		Play(1, 0);
 		Program.Run("hit LevelComplete");
 		Assert.Equal(3, PlayerPrefs.GetInt("unlockLevels"));
+		game = Play(20, 0);
+		Program.Run("hit LevelComplete");
+		Assert.Equal(game.levelCompleteReward[20].ToString(), game.rewardText.text);
 	}
 
 	[Fact]
-	public void HittingStuntfailFailsTheLevel()
+	public void HittingStuntfailFailsTheLevelAndStopsTheCountdown()
 	{
 		GamePlayController game = Play(0, 0);
 		Program.Run("GamePlayController.gameController 1");
 		Program.Run("hit stuntfail");
 		Assert.True(game.levelFailedPanel.activeSelf);
 		Assert.True(GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>().isKinematic);
+		Assert.DoesNotContain("gameOver plays", Output(() => Program.Run("wait 125")));
 	}
 
 	[Fact]
