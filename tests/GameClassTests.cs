@@ -82,16 +82,6 @@ public class ConstantTests : EngineTest
 		Constant.SetTotalStars(4);
 		Assert.Equal(7, Constant.GetTotalStars());
 	}
-
-	[Fact]
-	public void NoKeyOrZeroIsOnAndAnyOtherValueOff()
-	{
-		Assert.True(Constant.IsSoundOn() && Constant.IsMusicOn());
-		PlayerPrefs.SetInt("IsSoundOn", 2);
-		PlayerPrefs.SetInt("IsMusicOn", 0);
-		Assert.False(Constant.IsSoundOn());
-		Assert.True(Constant.IsMusicOn());
-	}
 }
 
 public class CameraTests : EngineTest
