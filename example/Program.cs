@@ -50,6 +50,8 @@ public static class Program
 		{
 			for (int frame = (int)Math.Round((double)Number(words, typeof(double)) * 30); frame > 0; frame--)
 				Host.Step(1 / 30f);
+			// A frame of no time, so that a scene loaded by the last one has run its Start.
+			Host.Step(0);
 			return;
 		}
 		if (words[0] == "hit")

@@ -47,9 +47,10 @@ namespace UnityEngine
 			foreach (var coroutine in coroutines.ToList())
 			{
 				object wait = coroutine.routine.Current;
+				bool waiting = wait is WaitForSeconds seconds && time < seconds.until || wait is WWW www && !www.isDone;
 				if (!coroutine.owner.gameObject.activeInHierarchy || !objects.Contains(coroutine.owner.gameObject))
 					coroutines.Remove(coroutine);
-				else if (!(wait is WaitForSeconds seconds && time < seconds.until || wait is WWW www && !www.isDone) && !coroutine.routine.MoveNext())
+				else if (!waiting && !coroutine.routine.MoveNext())
 					coroutines.Remove(coroutine);
 			}
 			if (pendingScene != null)
