@@ -68,10 +68,8 @@ namespace UnityEngine
 			loading = true;
 			build(scene);
 			loading = false;
-			foreach (GameObject gameObject in objects.Skip(first).ToList())
-				if (gameObject.activeInHierarchy)
-					foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>())
-						Wake(behaviour);
+			foreach (GameObject root in objects.Skip(first).Where(gameObject => gameObject.transform.parent == null).ToList())
+				root.Wake();
 		}
 
 		// Clears every object, kept ones too, and the clock: a fresh start for each test.
