@@ -62,7 +62,6 @@ namespace UnityEngine
 		{
 			pendingScene = null;
 			objects.RemoveAll(gameObject => !Root(gameObject).kept);
-			coroutines.RemoveAll(coroutine => !objects.Contains(coroutine.owner.gameObject));
 			int first = objects.Count;
 			activeScene = scene;
 			loading = true;
