@@ -15,10 +15,12 @@ public class crosspromobanner : MonoBehaviour {
 
     IEnumerator LoadPost()
     {
-        WWW hs_get = new WWW("https://crosspromo-api.example/scrape/data");
-        yield return hs_get;
+        using (WWW hs_get = new WWW("https://crosspromo-api.example/scrape/data"))
+        {
+            yield return hs_get;
 
-        model = JsonUtility.FromJson<AdModel>(hs_get.text);
+            model = JsonUtility.FromJson<AdModel>(hs_get.text);
+        }
         setKids(true);
     }
     

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.Json;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -59,9 +60,10 @@ namespace UnityEngine
 	}
 
 	// A real HTTP GET. The setting WWW_BASE_URL, where set, replaces the scheme and host of each address.
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static HttpClient client = new HttpClient(new SocketsHttpHandler { ConnectTimeout = TimeSpan.FromSeconds(3) }) { Timeout = TimeSpan.FromSeconds(10) };
+		CancellationTokenSource cancel = new CancellationTokenSource();
 		Task<string> request;
 
 		public WWW(string url)
@@ -70,7 +72,14 @@ namespace UnityEngine
 			string baseUrl = Environment.GetEnvironmentVariable("WWW_BASE_URL");
 			if (!string.IsNullOrEmpty(baseUrl))
 				address = new Uri(new Uri(baseUrl), address.PathAndQuery);
-			request = client.GetStringAsync(address);
+			request = client.GetStringAsync(address, cancel.Token);
+		}
+
+		// Stops the request if it still runs and releases what it holds.
+		public void Dispose()
+		{
+			cancel.Cancel();
+			cancel.Dispose();
 		}
 
 		public bool isDone
