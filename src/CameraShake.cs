@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class CameraShake : MonoBehaviour {
+public class CameraShake : MonoBehaviour {
 
 	public Transform camTransform;
 	public float shakeDuration;

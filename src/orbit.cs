@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public partial class orbit : MonoBehaviour
+public class orbit : MonoBehaviour
 {
 	public Transform target;
 	public float speedMod;
