@@ -18,6 +18,6 @@ public class orbit : MonoBehaviour
     void Update ()
 	{
 		// Circles the point captured in Start about world up, at 20 × speedMod degrees per second.
-		transform.RotateAround(point, new Vector3(0.0f, 1, 0.0f ), 20 * Time.deltaTime * speedMod);
+		transform.RotateAround(point, Vector3.up, 20 * Time.deltaTime * speedMod);
 	}
 }

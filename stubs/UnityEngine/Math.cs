@@ -14,6 +14,11 @@ namespace UnityEngine
 			this.z = z;
 		}
 
+		public static Vector3 up
+		{
+			get { return new Vector3(0, 1, 0); }
+		}
+
 		public float magnitude
 		{
 			get { return (float)Math.Sqrt(x * x + y * y + z * z); }
