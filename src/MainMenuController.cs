@@ -17,14 +17,13 @@ public class MainMenuController : MonoBehaviour
         {
             soundController.MenuMusicPlay();
         }
-        // An empty format string gives the default integer text.
-        rewardText.text = PlayerPrefs.GetInt("TotalCash").ToString(string.Empty); 
+        rewardText.text = PlayerPrefs.GetInt("TotalCash").ToString(); 
     }
 
     void Update()
     {
         // Read every frame, so cash changed elsewhere shows at once.
-        rewardText.text = PlayerPrefs.GetInt("TotalCash").ToString(string.Empty);
+        rewardText.text = PlayerPrefs.GetInt("TotalCash").ToString();
         
     }
 
