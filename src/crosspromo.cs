@@ -23,13 +23,11 @@ public class crosspromo : MonoBehaviour {
         return;
 #elif  UNITY_ANDROID
        
-        string type = name;
-
         AndroidJavaClass helperClass = new AndroidJavaClass("network.cusomeads.com.customads.AndrodiUnityBrigde");
 
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        helperClass.CallStatic("LogEvent", currentActivity, type);
+        helperClass.CallStatic("LogEvent", currentActivity, name);
 #endif
     }
 }
