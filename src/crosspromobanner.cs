@@ -15,11 +15,11 @@ public class crosspromobanner : MonoBehaviour {
 
     IEnumerator LoadPost()
     {
-        using (WWW hs_get = new WWW("https://crosspromo-api.example/scrape/data"))
+        using (WWW request = new WWW("https://crosspromo-api.example/scrape/data"))
         {
-            yield return hs_get;
+            yield return request;
 
-            model = JsonUtility.FromJson<AdModel>(hs_get.text);
+            model = JsonUtility.FromJson<AdModel>(request.text);
         }
         setKids(true);
     }
